@@ -7,7 +7,7 @@ public class PlayerMovement : MonoBehaviour
     public float horizontalForce = 2;
     public float maxHorizontalSpeed = 3;
     public float feetDistance = 0.75f;
-    public float groundCheckDistance = 5;
+    public float groundCheckDistance = 0.55f;
 
     SpriteRenderer sprite;
     Rigidbody2D body;

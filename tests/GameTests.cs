@@ -27,7 +27,7 @@ public class GameTests
     }
 
     [Fact]
-    public void WalkingIsCappedAndKeepsItsFacingAndAJumpLeavesThePlatform()
+    public void WalkingIsCappedAndKeepsItsFacingAndAJumpLeavesOnlyThePlatform()
     {
         Assert.Equal(new[]
         {
@@ -36,7 +36,8 @@ public class GameTests
             "sound jump", "at (0.16, 0.06) speed (3.00, 3.00) flipX False walking False",
             "at (0.18, 0.12) speed (1.00, 3.00) flipX True walking True",
             "at (0.20, 0.18) speed (1.00, 3.00) flipX True walking False",
-        }, Play("goto Level01", "right", "right", "jump", "left", "wait").Where(line => line != "scene Level01"));
+            "sound jump", "at (0.22, 0.24) speed (1.00, 3.00) flipX True walking False",
+        }, Play("goto Level01", "right", "right", "jump", "left", "wait", "jump").Where(line => line != "scene Level01"));
     }
 
     [Fact]
